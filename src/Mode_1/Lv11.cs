@@ -1,0 +1,9 @@
+using UnityEngine;
+using DG.Tweening;
+
+namespace Mode_1
+{
+    public class Lv11 : LvBase
+    {
+    }
+}

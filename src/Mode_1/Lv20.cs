@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv20 : LvBase
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv21Player : MonoBehaviour
+    {
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            if (collision.gameObject.name.Equals("Line"))
+            {
+                LvBase lvBase = GetComponentInParent<LvBase>();
+
+                if (lvBase.isGameEnd)
+                {
+                    return;
+                }
+                lvBase.isGameEnd = true;
+                lvBase.OnPlayerDie();
+
+                EventMgr.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using DG.Tweening;
+
+namespace Mode_1
+{
+    public class Lv34 : LvBase
+    {
+        public override void OnDrawEndEvent()
+        {
+            base.OnDrawEndEvent();
+
+
+            this.transform.Find("Boom1").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+
+
+
+            this.transform.Find("Boom2").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+        }
+
+        public override void OnFailEvent()
+        {
+            base.OnFailEvent();
+            OnPlayerDie();
+            Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using DG.Tweening;
+using System;
+
+namespace Mode_1
+{
+    public class Lv37Boom : MonoBehaviour
+    {
+
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase ctr = this.GetComponentInParent<LvBase>();
+
+
+            GameObject Target = collision.gameObject;
+
+
+            if (Target.name.Equals("Fire"))
+            {
+                this.gameObject.SetActive(false);
+                if (ctr.isGameEnd)
+                    return;
+                ctr.isGameEnd = true;
+                ctr.OnFailEvent();
+
+
+
+            
+            }
+          
+
+
+        }
+
+
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using DG.Tweening;
+
+namespace Mode_1
+{
+    public class Lv38 : LvBase
+    {
+        public override void OnDrawEndEvent()
+        {
+            base.OnDrawEndEvent();
+
+            Transform b1 = this.transform.Find("Enermy1/Bullet");
+            Transform b2 = this.transform.Find("Enermy2/Bullet");
+
+
+
+
+            Vector3 vec = Quaternion.AngleAxis(b1.eulerAngles.z, Vector3.forward) * Vector2.up;
+
+            Vector3 vec1 = Quaternion.AngleAxis(b2.eulerAngles.z, Vector3.forward) * Vector2.up;
+
+
+            b1.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+
+            b1.GetComponent<Rigidbody2D>().AddForce(vec.normalized * 10f, ForceMode2D.Force);
+
+
+            b2.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+
+            b2.GetComponent<Rigidbody2D>().AddForce(vec1.normalized * 10f, ForceMode2D.Force);
+
+        }
+
+        public override void OnFailEvent()
+        {
+            base.OnFailEvent();
+            OnPlayerDie();
+            Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+        }
+    }
+}

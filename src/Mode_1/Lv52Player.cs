@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv52Player : MonoBehaviour
+    {
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase lvBase = GetComponentInParent<LvBase>();
+            GameObject gameObject = collision.gameObject;
+            if (gameObject.name.Equals("Line") || gameObject.name.Equals("Sword"))
+            {
+                if (lvBase.isGameEnd)
+                    return;
+                lvBase.isGameEnd = true;
+                lvBase.OnFailEvent();
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv54Bullet : MonoBehaviour
+    {
+        public void OnChange()
+        {
+            transform.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+            transform.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 10, ForceMode2D.Force);
+        }
+
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase lvBase = GetComponentInParent<LvBase>();
+            GameObject gameObject = collision.gameObject;
+            if (gameObject.name.Equals("Balloon"))
+            {
+                gameObject.gameObject.SetActive(false);
+                if (lvBase.isGameEnd)
+                    return;
+                lvBase.isGameEnd = true;
+                lvBase.OnFailEvent();
+            }
+            else if (gameObject.name.Contains("Player"))
+            {
+                if (lvBase.isGameEnd)
+                    return;
+                lvBase.isGameEnd = true;
+                lvBase.OnFailEvent();
+            }
+        }
+    }
+}

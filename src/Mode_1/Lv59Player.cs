@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv59Player : MonoBehaviour
+    {
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase baseCtr = GetComponentInParent<LvBase>();
+            GameObject target = collision.gameObject;
+            if (target.name.Equals("Line") || target.name.Equals("Fire"))
+            {
+                if (baseCtr.isGameEnd) return;
+                baseCtr.isGameEnd = true;
+                baseCtr.OnFailEvent();
+            }
+        }
+    }
+}

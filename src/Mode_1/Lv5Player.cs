@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv5Player : MonoBehaviour
+    {
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase baseCtr = GetComponentInParent<LvBase>();
+            
+            if (collision.gameObject.name.Equals("Line"))
+            {
+                baseCtr.OnPlayerDie();
+                
+                if (baseCtr.isGameEnd) return;
+                baseCtr.isGameEnd = true;
+                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv5SpiritBomb : MonoBehaviour
+    {
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase baseCtr = GetComponentInParent<LvBase>();
+            
+            if (collision.gameObject.name.Equals("Player"))
+            {
+                if (baseCtr.isGameEnd) return;
+                baseCtr.isGameEnd = true;
+                baseCtr.OnVicEvent();
+            }
+        }
+    }
+}

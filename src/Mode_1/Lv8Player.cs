@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Mode_1
+{
+    public class Lv8Player : MonoBehaviour
+    {
+        private void OnCollisionEnter2D(Collision2D collision)
+        {
+            LvBase baseCtr = GetComponentInParent<LvBase>();
+            
+            if (collision.gameObject.name.Equals("Line"))
+            {
+                if (baseCtr.isGameEnd)return;
+                baseCtr.isGameEnd = true;
+                baseCtr.OnPlayerDie();
+                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Mode_2
+{
+    public class Lv3 : LvBase
+    {
+        protected override void Update()
+        {
+            base.Update();
+            if (isGameEnd)
+                return;
+            if (stickMan.transform.position.y < -8f)
+            {
+                isGameEnd = true;
+                Destroy(stickMan.gameObject);
+                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+            }
+        }
+    }
+}

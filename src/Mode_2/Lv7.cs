@@ -1,0 +1,11 @@
+namespace Mode_2
+{
+    public class Lv7 : LvBase
+    {
+        public override void OnDrawEndEvent()
+        {
+            base.OnDrawEndEvent();
+            transform.Find("FallStone").GetComponent<FallStone>().OnDrawEndEvent();
+        }
+    }
+}

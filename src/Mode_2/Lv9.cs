@@ -1,0 +1,11 @@
+namespace Mode_2
+{
+    public class Lv9 : LvBase
+    {
+        public override void OnDrawEndEvent()
+        {
+            base.OnDrawEndEvent();
+            transform.Find("CicleThorn").GetComponent<CicleThorn>().OnDrawEndEvent();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * Delivers a UUID string to a stored one-shot callback, clearing it after the first call so later
+ * results are ignored.
+ */
+using UnityEngine;
+using UnityEngine.Events;
+
+public class NativeBridge : MonoSingleton<NativeBridge>
+{
+    UnityAction<string> getUUIDAction;
+
+    public void GetUUIDInKeychain(UnityAction<string> cb = null)
+    {
+    }
+
+    protected void GetUUIDCallBack(string uuid)
+    {
+        if (getUUIDAction != null)
+        {
+            getUUIDAction(uuid);
+            getUUIDAction = null;
+        }
+    }
+}
