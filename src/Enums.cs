@@ -1,6 +1,6 @@
 public enum AdsPlatform
 {
-    Editor = 0,
+    None = 0,
     IOS = 1,
     Android = 2,
     StarkAd = 3,
@@ -36,6 +36,8 @@ public enum AttentionType
     NONE = 0,
     TCHD = 1,
     MiGu = 2,
+    JALVARA = 3,
+    LormeRo = 4,
 }
 
 public enum E_BGMClip

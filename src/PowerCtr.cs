@@ -141,6 +141,7 @@ public class PowerCtr : MonoSingleton<PowerCtr>
             int recoverPower = Mathf.FloorToInt((int)(timeSpan.TotalSeconds / 60));
             int curPower = Singleton<DataMgr>.Ins.power;
             Singleton<DataMgr>.Ins.power = Math.Min(20, curPower + recoverPower);
+            Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_POWER_CHANGE);
             // Resetting the exit moment keeps the same gap from being credited again on the next
             // focus.
             SetExitTime();

@@ -58,7 +58,7 @@ public class SoundMgr : MonoSingleton<SoundMgr>
     /// <param name="type"></param>
     /// <param name="isLoop">循环播放</param>
     /// <param name="volume"></param>
-    public void PlayEffect(E_EffectClip type, bool isLoop, float volume = 1.0f)
+    public void PlayEffect(E_EffectClip type, bool isLoop = false, float volume = 1.0f)
     {
         // With sound off, no effect object is taken from the pool at all.
         if (!sound) return;

@@ -112,7 +112,7 @@ namespace Mode_2
             yield return new WaitForSeconds(1f);
             if (value)
             {
-                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_VICTORY);
+                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_VIC);
             }
             else
             {
