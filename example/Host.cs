@@ -35,13 +35,16 @@ public class Host
     public void Frame() { Engine.Step(); }
     public void Wait(float seconds) { for (int i = 0; i < Mathf.RoundToInt(seconds * 60); i++) Frame(); }
 
-    /// <summary>An object by path from a root ("Canvas/MainView/SettingBtn") or by the end of its path.</summary>
+    /// <summary>An object by path from a root ("Canvas/MainView/SettingBtn") or by the end of its
+    /// path; "PATH#N" is the N-th such object (from 1), e.g. "LevelItem(Clone)#3".</summary>
     public GameObject Find(string path)
     {
+        int n = 1, hash = path.LastIndexOf('#');
+        if (hash > 0) { n = int.Parse(path.Substring(hash + 1)); path = path.Substring(0, hash); }
         GameObject go = GameObject.Find(path);
-        if (go) return go;
-        return Engine.AllLive().FirstOrDefault(g => g.activeInHierarchy && ("/" + PathOf(g)).EndsWith("/" + path))
-            ?? Engine.AllLive().FirstOrDefault(g => ("/" + PathOf(g)).EndsWith("/" + path));
+        if (go && n == 1) return go;
+        var found = Engine.AllLive().Where(g => ("/" + PathOf(g)).EndsWith("/" + path)).OrderBy(g => !g.activeInHierarchy).ToList();
+        return found.Count >= n ? found[n - 1] : null;
     }
 
     static string PathOf(GameObject go)
@@ -146,6 +149,7 @@ public class Host
         {
             case "tap": if (!Tap(w[1])) return "no active button " + w[1] + "\n"; break;
             case "draw": Draw(w.Skip(1).Where(x => x != "ui").Select(Point).ToList(), w.Contains("ui")); break;
+            case "line": Draw(w.Skip(1).Select(Point).Select(p => ScreenOf(p.x, p.y)).ToList()); break;
             case "contact": Contact(w[1], w[2]); break;
             case "part": Part(w[1], w[2]); break;
             case "move": Move(w[1], Point(w[2])); break;
@@ -156,7 +160,7 @@ public class Host
             case "wait": Wait(float.Parse(w[1], CultureInfo.InvariantCulture)); return Screen();
             case "screen": return Screen();
             case "quit": Quit(); return Screen();
-            default: return "commands: tap PATH | draw X,Y X,Y ... [ui] | contact A B | part A B | move PATH X,Y | type PATH TEXT | escape | focus on|off | mode N | wait SECONDS | screen | quit\n";
+            default: return "commands: tap PATH | draw X,Y X,Y ... [ui] | line X,Y X,Y ... | contact A B | part A B | move PATH X,Y | type PATH TEXT | escape | focus on|off | mode N | wait SECONDS | screen | quit\n";
         }
         Wait(0.5f);
         return Screen();

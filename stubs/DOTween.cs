@@ -88,7 +88,7 @@ namespace DG.Tweening
                 loopsDone++;
                 position = Math.Max(0, position - duration);
                 if (loops >= 0 && loopsDone >= Math.Max(1, loops)) { left = position; return true; }
-                if (duration <= 0) { left = 0; return false; }
+                if (duration <= 1e-5f) { left = 0; return false; }
             }
             float t = position / duration;
             apply(rawTime ? t : Evaluate(ease, t));

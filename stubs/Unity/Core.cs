@@ -21,7 +21,8 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name { get; set; }
+        string nameValue;
+        public virtual string name { get { return nameValue; } set { nameValue = value; } }
 
         public static implicit operator bool(Object o) { return !IsNull(o); }
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -125,7 +126,6 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             c.OnAdded();
             return c;
@@ -157,6 +157,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         internal virtual void OnAdded() { }
@@ -568,7 +569,12 @@ namespace UnityEngine
         /// <summary>Forgets every object, coroutine and pending call (a fresh start for tests).</summary>
         public static void Reset()
         {
-            foreach (GameObject root in roots.ToArray()) DestroyNow(root);
+            // Everything is disabled while every object still exists, then destroyed.
+            for (int pass = 0; pass < 3 && roots.Count > 0; pass++)
+            {
+                foreach (GameObject root in roots.ToArray()) root.SetActive(false);
+                foreach (GameObject root in roots.ToArray()) DestroyNow(root);
+            }
             SceneManagement.SceneManager.LoadScene(null);
             roots.Clear(); pending.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
             building = 0;
