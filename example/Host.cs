@@ -39,12 +39,20 @@ public class Host
     /// path; "PATH#N" is the N-th such object (from 1), e.g. "LevelItem(Clone)#3".</summary>
     public GameObject Find(string path)
     {
-        int n = 1, hash = path.LastIndexOf('#');
-        if (hash > 0) { n = int.Parse(path.Substring(hash + 1)); path = path.Substring(0, hash); }
-        GameObject go = GameObject.Find(path);
-        if (go && n == 1) return go;
-        var found = Engine.AllLive().Where(g => ("/" + PathOf(g)).EndsWith("/" + path)).OrderBy(g => !g.activeInHierarchy).ToList();
-        return found.Count >= n ? found[n - 1] : null;
+        int hash = path.IndexOf('#');
+        if (hash < 0)
+        {
+            GameObject go = GameObject.Find(path);
+            return go ? go : Matches(path).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+        }
+        string[] rest = path.Substring(hash + 1).Split('/', 2);
+        GameObject found = Matches(path.Substring(0, hash)).ElementAtOrDefault(int.Parse(rest[0]) - 1);
+        return rest.Length == 1 || found == null ? found : found.transform.Find(rest[1])?.gameObject;
+    }
+
+    static IEnumerable<GameObject> Matches(string path)
+    {
+        return Engine.AllLive().Where(g => ("/" + PathOf(g)).EndsWith("/" + path));
     }
 
     static string PathOf(GameObject go)

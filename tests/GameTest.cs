@@ -4,6 +4,7 @@
  */
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -15,19 +16,27 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Engine.Reset();
         PlayerPrefs.path = prefs;
-        PlayerPrefs.Reload();
+        Restart();
     }
 
     /// <summary>Starts (or restarts) the game on this test's PlayerPrefs and lets 1 s pass.</summary>
     protected Host Start(AdsPlatform platform = AdsPlatform.None, string channel = "oppo")
     {
-        Engine.Reset();
-        PlayerPrefs.Reload();
+        Restart();
         host = new Host(platform, channel);
         host.Wait(1);
         return host;
+    }
+
+    /// <summary>As a new process would: no objects, fresh Singleton instances, prefs read again.</summary>
+    public static void Restart()
+    {
+        Engine.Reset();
+        foreach (Type type in typeof(DataMgr).Assembly.GetTypes())
+            if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+                type.BaseType.GetField("_ins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        PlayerPrefs.Reload();
     }
 
     public virtual void Dispose()

@@ -575,7 +575,7 @@ namespace UnityEngine
                 foreach (GameObject root in roots.ToArray()) root.SetActive(false);
                 foreach (GameObject root in roots.ToArray()) DestroyNow(root);
             }
-            SceneManagement.SceneManager.LoadScene(null);
+            SceneManagement.SceneManager.Clear();
             roots.Clear(); pending.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
             building = 0;
             Time.time = 0; Time.timeScale = 1; Time.frameCount = 0;

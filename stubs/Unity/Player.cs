@@ -209,6 +209,8 @@ namespace UnityEngine.SceneManagement
         /// <summary>Host: the code that builds a scene, since scenes are not files here.</summary>
         public static void Register(string name, Action build) { builders[name] = build; }
         public static Scene GetActiveScene() { return new Scene { name = activeScene }; }
+        /// <summary>A fresh start: no pending load, no listeners.</summary>
+        internal static void Clear() { next = null; nextOp = null; sceneLoaded = null; }
 
         /// <summary>As in Unity, the load happens at the start of the next frame.</summary>
         public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { next = name; nextOp = null; }
