@@ -84,27 +84,32 @@ public class AdsIOS : MonoBehaviour
 
     private void InitPangleSDK()
     {
+        IOSNative.InitAds(pangleAppId);
     }
 
     public void ShowSplash(UnityAction cb)
     {
+        IOSNative.ShowSplash(() => { if (cb != null) cb(); });
     }
 
     public void ShowBanner()
     {
-
+        IOSNative.ShowBanner();
 	}
 
     public void ShowInterstitial()
     {
+        IOSNative.ShowInterstitial();
     }
 
     public void ShowFullScreen(UnityAction cb)
     {
+        IOSNative.ShowFullScreen(() => { if (cb != null) cb(); });
     }
 
     public void ShowReward(UnityAction cb)
     {
+        IOSNative.ShowReward(() => { if (cb != null) cb(); });
     }
 
 	public AdsConfigItem[] GetAdsConfig()
@@ -124,9 +129,11 @@ public class AdsIOS : MonoBehaviour
 
     private void TDInit()
 	{
+        IOSNative.TDInit();
     }
 
 	private void TDSetProfile(string userID)
 	{
+        IOSNative.TDSetProfile(userID);
 	}
 }

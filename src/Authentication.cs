@@ -32,6 +32,12 @@ public class Authentication : MonoBehaviour
 
     private void Start()
     {
+        basePanel = transform;
+        basePanel.gameObject.SetActive(!isAuthen);
+        inputName.onEndEdit.AddListener(OnWriteEndName);
+        inputIdCardNumber.onEndEdit.AddListener(OnWriteEndIdCardNumber);
+        sendAuthentication.AddListener(StartAuthentication);
+        cancel.AddListener(Application.Quit);
     }
 
     void StartAuthentication()

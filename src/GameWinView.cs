@@ -38,6 +38,7 @@ public class GameWinView : BaseUIPopup {
 
         btnHome.AddListener(OnClickHome);
         btnNext.AddListener(OnClickNext);
+        shareBtn.AddListener(MonoSingleton<AdsMgr>.Ins.m_AdsStarkAd.ShareRecord);
 
         screenShots = content.Find("ScreenShots/value");
 

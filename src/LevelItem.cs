@@ -71,7 +71,7 @@ public class LevelItem : MonoBehaviour {
         MonoSingleton<GameMgr>.Ins.m_Level = m_Index;
         MonoSingleton<AdsMgr>.Ins.m_AdsStarkAd.ReportEventLoadStart();
         Singleton<SceneMgr>.Ins.LoadSceneAsync(SceneName.GameScene, () => {
-            MonoSingleton<AdsMgr>.Ins.m_AdsStarkAd.ReportEventLoadStart();
+            MonoSingleton<AdsMgr>.Ins.m_AdsStarkAd.ReportEventLoadEnd();
             Singleton<UIMgr>.Ins.PushStack(E_UIName.GameView);
         });
     }

@@ -11,6 +11,9 @@ public class NativeBridge : MonoSingleton<NativeBridge>
 
     public void GetUUIDInKeychain(UnityAction<string> cb = null)
     {
+        // The native side answers through GetUUIDCallBack on this object.
+        getUUIDAction = cb;
+        IOSNative.GetUUIDInKeychain(gameObject.name, "GetUUIDCallBack");
     }
 
     protected void GetUUIDCallBack(string uuid)

@@ -33,6 +33,7 @@ public class StarkAdMgr : MonoBehaviour
         {
             return;
         }
+        StartCoroutine(MonoSingleton<HttpsMgr>.Ins.GetRequest(url + "?id=" + interstitiatalOpenId, LoadIntertitiatalOpenIdResultCallBack));
     }
 
     private void LoadIntertitiatalOpenIdResultCallBack(string result)
@@ -68,6 +69,7 @@ public class StarkAdMgr : MonoBehaviour
         {
             return;
         }
+        isRecordReady = false;
 #if CC_STARKSDK && UNITY_WEBGL && !UNITY_EDITOR
         StarkSDK.API.StarkInterstitiai.StartRecord();
 #endif
@@ -84,6 +86,7 @@ public class StarkAdMgr : MonoBehaviour
 #if CC_STARKSDK  && UNITY_WEBGL && !UNITY_EDITOR
         StarkSDK.API.StarkInterstitiai.StopRecord();
 #endif
+        isRecordReady = true;
     }
 
     /// <summary>分享录屏文件</summary>

@@ -20,12 +20,16 @@ public abstract class GameTest : IDisposable
         Restart();
     }
 
-    /// <summary>Starts (or restarts) the game on this test's PlayerPrefs and lets 1 s pass.</summary>
+    /// <summary>Starts (or restarts) the game on this test's PlayerPrefs, until MainView shows.</summary>
     protected Host Start(AdsPlatform platform = AdsPlatform.None, string channel = "oppo")
     {
         Restart();
         host = new Host(platform, channel);
         host.Wait(1);
+        // Android and StarkAd show MainView 2 s after the start.
+        for (int i = 0; i < 120 && !(GameObject.Find("Canvas/MainView") is GameObject main && main.activeInHierarchy); i++)
+            host.Frame();
+        host.Wait(0.5f);
         return host;
     }
 
