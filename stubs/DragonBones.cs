@@ -19,7 +19,6 @@ namespace DragonBones
         AnimationState state;
         public bool isPlaying { get { return state != null && state.isPlaying; } }
         public string lastAnimationName { get { return state?.name; } }
-        public AnimationState lastAnimationState { get { return state; } }
 
         /// <summary>Plays the named animation; a null or empty name plays the last one again.</summary>
         public AnimationState Play(string animationName = null, int playTimes = -1)

@@ -47,5 +47,6 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         File.Delete(prefs);
+        File.Delete(Path.ChangeExtension(prefs, ".keychain"));
     }
 }

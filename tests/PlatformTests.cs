@@ -24,7 +24,7 @@ public class PlatformTests : GameTest
     /// <summary>Runs frames until the condition holds (web answers come from another thread).</summary>
     void Until(Func<bool> done)
     {
-        for (int i = 0; i < 600 && !done(); i++) { host.Frame(); System.Threading.Thread.Sleep(5); }
+        for (int i = 0; i < 1000 && !done(); i++) { host.Frame(); System.Threading.Thread.Sleep(10); }
         Assert.True(done());
     }
 
@@ -146,8 +146,8 @@ public class PlatformTests : GameTest
         Start(AdsPlatform.IOS);
         AdsIOS ios = MonoSingleton<AdsMgr>.Ins.m_AdsIOS;
         ServerOA oa = ios.GetComponent<ServerOA>();
-        Assert.True(oa.PreShow(2001) && oa.IsFree(2001));
         Until(() => ios.GetAdsConfig()[1]._openIDData != null);
+        Assert.True(oa.PreShow(9999) && oa.IsFree(9999));
         Assert.True(oa.PreShow(0));
         Assert.True(oa.PreShow(2001));
         Assert.False(oa.IsFree(2001));

@@ -220,8 +220,6 @@ namespace UnityEngine
             Engine.RefreshActivation(gameObject, was);
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
         public void SetSiblingIndex(int i)
         {
             if (parentValue == null) return;
@@ -263,7 +261,6 @@ namespace UnityEngine
         }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler.x, euler.y, euler.z); }
-        public void Translate(Vector3 v) { position = position + v; }
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {
@@ -318,15 +315,12 @@ namespace UnityEngine
         {
             return StartCoroutine((IEnumerator)Engine.Call(this, method, arg == null ? new object[0] : new[] { arg }));
         }
-        public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine co in Engine.coroutines) if (co.owner == this) co.done = true; }
 
         public void Invoke(string method, float delay) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, time = Time.time + delay, rate = -1 }); }
         public void InvokeRepeating(string method, float delay, float rate)
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, time = Time.time + delay, rate = rate });
         }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -601,7 +595,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction a) { calls.Add(a); }
         public void RemoveListener(UnityAction a) { calls.Remove(a); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
     }
 

@@ -61,7 +61,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public Vector2 size = Vector2.one;
-        public bool flipX, flipY;
     }
 
     public class LineRenderer : Renderer
@@ -69,7 +68,6 @@ namespace UnityEngine
         Vector3[] positions = new Vector3[0];
         public float startWidth = 1, endWidth = 1;
         public Color startColor = Color.white, endColor = Color.white;
-        public bool useWorldSpace = true;
 
         /// <summary>Resizing keeps the existing points; new ones are zero.</summary>
         public int positionCount
@@ -79,7 +77,6 @@ namespace UnityEngine
         }
         public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < positions.Length) positions[index] = position; }
         public Vector3 GetPosition(int index) { return index >= 0 && index < positions.Length ? positions[index] : Vector3.zero; }
-        public void SetPositions(Vector3[] list) { positionCount = list.Length; list.CopyTo(positions, 0); }
     }
 
     public class AudioClip : Object

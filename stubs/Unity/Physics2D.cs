@@ -100,15 +100,6 @@ namespace UnityEngine
         internal override void Bounds(out Vector2 min, out Vector2 max) { Around(Box(size), edgeRadius, out min, out max); }
     }
 
-    public enum CapsuleDirection2D { Vertical, Horizontal }
-
-    public class CapsuleCollider2D : Collider2D
-    {
-        public Vector2 size = Vector2.one;
-        public CapsuleDirection2D direction;
-        internal override void Bounds(out Vector2 min, out Vector2 max) { Around(Box(size), 0, out min, out max); }
-    }
-
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;
@@ -119,7 +110,6 @@ namespace UnityEngine
     public class PolygonCollider2D : Collider2D
     {
         public Vector2[] points = Box(Vector2.one);
-        public int pathCount { get { return 1; } }
         internal override void Bounds(out Vector2 min, out Vector2 max) { Around(points, 0, out min, out max); }
     }
 
@@ -134,14 +124,12 @@ namespace UnityEngine
     public class Joint2D : Behaviour
     {
         public Rigidbody2D connectedBody;
-        public bool enableCollision;
     }
     public class AnchoredJoint2D : Joint2D
     {
         public Vector2 anchor, connectedAnchor;
-        public bool autoConfigureConnectedAnchor = true;
     }
-    public class HingeJoint2D : AnchoredJoint2D { public bool useMotor, useLimits; }
+    public class HingeJoint2D : AnchoredJoint2D { }
 
     /// <summary>What a component is told about a contact: the OTHER object.</summary>
     public class Collision2D

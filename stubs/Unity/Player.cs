@@ -56,8 +56,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static string GetString(string key, string def = "") { return Values.TryGetValue(key, out string v) ? v : def; }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, WebGLPlayer = 17 }
@@ -135,7 +133,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
         public RenderTexture targetTexture;
         public int renders;
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
@@ -208,7 +205,6 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>Host: the code that builds a scene, since scenes are not files here.</summary>
         public static void Register(string name, Action build) { builders[name] = build; }
-        public static Scene GetActiveScene() { return new Scene { name = activeScene }; }
         /// <summary>A fresh start: no pending load, no listeners.</summary>
         internal static void Clear() { next = null; nextOp = null; sceneLoaded = null; }
 
