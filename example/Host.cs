@@ -32,7 +32,12 @@ public class Host
         Frame();
     }
 
-    public void Frame() { Engine.Step(); }
+    /// <summary>One frame; while a web request is on its way, frames take real time as on a device.</summary>
+    public void Frame()
+    {
+        if (UnityEngine.Networking.UnityWebRequest.pending > 0) System.Threading.Thread.Sleep(16);
+        Engine.Step();
+    }
     public void Wait(float seconds) { for (int i = 0; i < Mathf.RoundToInt(seconds * 60); i++) Frame(); }
 
     /// <summary>An object by path from a root ("Canvas/MainView/SettingBtn") or by the end of its
@@ -184,6 +189,7 @@ public class Host
             if (args[i] == "--platform") platform = Enum.Parse<AdsPlatform>(args[i + 1], true);
             if (args[i] == "--channel") channel = args[i + 1];
             if (args[i] == "--prefs") { PlayerPrefs.path = args[i + 1]; PlayerPrefs.Reload(); }
+            if (args[i] == "--reward-fails") AndroidJavaObject.rewardFails = args[i + 1] == "true";
         }
         var host = new Host(platform, channel);
         host.Wait(1);

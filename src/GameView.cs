@@ -226,7 +226,7 @@ public class GameView : BaseUIModule {
             Singleton<DataMgr>.Ins.AddLevelPass(MonoSingleton<GameMgr>.Ins.m_GameType);
         }
 
-        MonoSingleton<AdsMgr>.Ins.m_AdsStarkAd.ReportEventLevelEnd((int)MonoSingleton<GameMgr>.Ins.m_GameType, MonoSingleton<GameMgr>.Ins.m_Level, false);
+        MonoSingleton<AdsMgr>.Ins.m_AdsStarkAd.ReportEventLevelEnd((int)MonoSingleton<GameMgr>.Ins.m_GameType, MonoSingleton<GameMgr>.Ins.m_Level, true);
 
         MonoSingleton<SoundMgr>.Ins.PlayEffect(E_EffectClip.Vic);
         checkMark.gameObject.SetActive(true);

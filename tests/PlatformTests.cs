@@ -197,7 +197,7 @@ public class PlatformTests : GameTest
         host.Command("line -1,2 1,2");
         host.Command("contact Cake Player");
         host.Wait(1);
-        Assert.True(Logged("StarkGSA.ReportEvent Level_End"));
+        Assert.True(Logged("StarkGSA.ReportEvent Level_End {mode=1, level=1, state=Vic}"));
         Assert.True(stark.isRecordReady);
         Assert.True(Active("GameWinView/BtnShare"));
         host.Command("tap GameWinView/BtnShare");

@@ -39,6 +39,9 @@ namespace UnityEngine.Networking
         /// <summary>When set (e.g. http://127.0.0.1:5077), replaces scheme, host and port of every request URL.</summary>
         public static string webBase = Environment.GetEnvironmentVariable("UNITY_WEB_BASE");
         static readonly HttpClient client = new HttpClient();
+        static int running;
+        /// <summary>Requests still on their way; the host runs frames in real time meanwhile.</summary>
+        public static int pending { get { return running; } }
 
         WWWForm form;
         public string url { get; set; }
@@ -63,6 +66,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            System.Threading.Interlocked.Increment(ref running);
             op.task = Task.Run(Run);
             return op;
         }
@@ -83,7 +87,7 @@ namespace UnityEngine.Networking
                 }
             }
             catch (Exception e) { error = e.Message; }
-            finally { isDone = true; }
+            finally { isDone = true; System.Threading.Interlocked.Decrement(ref running); }
         }
 
         public void Dispose() { }
