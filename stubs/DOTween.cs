@@ -218,19 +218,22 @@ namespace DG.Tweening
             return DOTween.Register(new Tweener(target, duration, startup, apply, finish));
         }
 
-        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
+        /// <summary>One float, from its value at the first step to endValue.</summary>
+        static Tweener Float(Object target, float duration, Func<float> get, Action<float> set, float endValue)
         {
             float from = 0;
-            return To(target, duration, () => from = target.alpha,
-                k => target.alpha = from + (endValue - from) * k, () => target.alpha = endValue);
+            return To(target, duration, () => from = get(), k => set(from + (endValue - from) * k), () => set(endValue));
+        }
+
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
+        {
+            return Float(target, duration, () => target.alpha, a => target.alpha = a, endValue);
         }
 
         /// <summary>Fades color.a, keeping the colour's r, g, b.</summary>
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {
-            float from = 0;
-            return To(target, duration, () => from = target.color.a,
-                k => SetAlpha(target, from + (endValue - from) * k), () => SetAlpha(target, endValue));
+            return Float(target, duration, () => target.color.a, a => SetAlpha(target, a), endValue);
         }
 
         static void SetAlpha(Graphic g, float a) { Color c = g.color; c.a = a; g.color = c; }
@@ -250,9 +253,7 @@ namespace DG.Tweening
         /// <summary>Moves the world position's x; y and z stay as they are at each step.</summary>
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            float from = 0;
-            return To(target, duration, () => from = target.position.x,
-                k => SetX(target, from + (endValue - from) * k), () => SetX(target, endValue));
+            return Float(target, duration, () => target.position.x, x => SetX(target, x), endValue);
         }
 
         static void SetX(Transform t, float x) { Vector3 p = t.position; p.x = x; t.position = p; }

@@ -37,7 +37,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static void Destroy(Object o) { if (o) Engine.destroyQueue.Add(o); }
-        public static void Destroy(Object o, float t) { Destroy(o); }
         public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
         public static void DontDestroyOnLoad(Object o)
         {
@@ -93,8 +92,9 @@ namespace UnityEngine
             this.name = name;
             isAsset = asset;
             AddComponentInternal(typeof(Transform));
-            if (!asset) { Engine.roots.Add(this); Engine.pending.Add(this); }
-            Engine.ActivatePending();
+            if (!asset) Engine.roots.Add(this);
+            // Built with others (a scene, a copy, a prefab): it wakes up with them afterwards.
+            if (!asset && Engine.building > 0) Engine.pending.Add(this);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
@@ -111,7 +111,6 @@ namespace UnityEngine
             activeSelfValue = value;
             Engine.RefreshActivation(this, was);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -316,7 +315,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)Engine.Call(this, method, arg == null ? new object[0] : new[] { arg }));
         }
 
-        public void Invoke(string method, float delay) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, time = Time.time + delay, rate = -1 }); }
         public void InvokeRepeating(string method, float delay, float rate)
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, time = Time.time + delay, rate = rate });
@@ -543,7 +541,7 @@ namespace UnityEngine
                 if (!inv.owner) { invokes.Remove(inv); continue; }
                 if (Time.time + 1e-5f < inv.time || !inv.owner.isActiveAndEnabled) continue;
                 Call(inv.owner, inv.method);
-                if (inv.rate < 0) invokes.Remove(inv); else inv.time += inv.rate;
+                inv.time += inv.rate;
             }
             foreach (Behaviour b in live)
                 if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");

@@ -14,16 +14,15 @@ namespace UnityEngine
 
     public class PhysicsMaterial2D : Object
     {
-        public float friction = 0.4f, bounciness;
+        public float friction = 0.4f;
         public PhysicsMaterial2D() { name = ""; }
-        public PhysicsMaterial2D(string name) { this.name = name; }
     }
 
     public class Rigidbody2D : Component
     {
         RigidbodyType2D type;
         public Vector2 velocity;
-        public float angularVelocity, mass = 1, gravityScale = 1;
+        public float mass = 1;
         public bool useAutoMass;
         public PhysicsMaterial2D sharedMaterial;
 
@@ -31,7 +30,7 @@ namespace UnityEngine
         public RigidbodyType2D bodyType
         {
             get { return type; }
-            set { type = value; if (value == RigidbodyType2D.Static) { velocity = Vector2.zero; angularVelocity = 0; } }
+            set { type = value; if (value == RigidbodyType2D.Static) velocity = Vector2.zero; }
         }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
@@ -49,7 +48,6 @@ namespace UnityEngine
                 if (rb.destroyed || rb.type == RigidbodyType2D.Static || !rb.gameObject.activeInHierarchy) continue;
                 if (rb.velocity.x != 0 || rb.velocity.y != 0)
                     rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * Time.deltaTime);
-                if (rb.angularVelocity != 0) rb.transform.Rotate(new Vector3(0, 0, 1), rb.angularVelocity * Time.deltaTime);
             }
         }
     }
@@ -57,9 +55,7 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         public PhysicsMaterial2D sharedMaterial;
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
         /// <summary>World-space axis-aligned bounds of the shape's local points.</summary>
         internal virtual void Bounds(out Vector2 min, out Vector2 max) { Around(new[] { Vector2.zero }, 0, out min, out max); }
@@ -77,7 +73,7 @@ namespace UnityEngine
             if (local == null || local.Length == 0) local = new[] { Vector2.zero };
             foreach (Vector2 p in local)
             {
-                Vector3 w = transform.TransformPoint(new Vector3(p.x + offset.x, p.y + offset.y, 0));
+                Vector3 w = transform.TransformPoint(p);
                 min = new Vector2(Mathf.Min(min.x, w.x), Mathf.Min(min.y, w.y));
                 max = new Vector2(Mathf.Max(max.x, w.x), Mathf.Max(max.y, w.y));
             }
@@ -96,14 +92,13 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = Vector2.one;
-        public float edgeRadius;
-        internal override void Bounds(out Vector2 min, out Vector2 max) { Around(Box(size), edgeRadius, out min, out max); }
+        internal override void Bounds(out Vector2 min, out Vector2 max) { Around(Box(size), 0, out min, out max); }
     }
 
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;
-        internal Vector2 Centre() { return transform.TransformPoint(new Vector3(offset.x, offset.y, 0)); }
+        internal Vector2 Centre() { return transform.position; }
         internal override void Bounds(out Vector2 min, out Vector2 max) { Around(new[] { Vector2.zero }, radius, out min, out max); }
     }
 
@@ -117,41 +112,24 @@ namespace UnityEngine
     {
         public Vector2[] points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
         public float edgeRadius;
-        public int pointCount { get { return points == null ? 0 : points.Length; } }
         internal override void Bounds(out Vector2 min, out Vector2 max) { Around(points, edgeRadius, out min, out max); }
     }
 
-    public class Joint2D : Behaviour
+    public class HingeJoint2D : Behaviour
     {
         public Rigidbody2D connectedBody;
-    }
-    public class AnchoredJoint2D : Joint2D
-    {
         public Vector2 anchor, connectedAnchor;
     }
-    public class HingeJoint2D : AnchoredJoint2D { }
 
     /// <summary>What a component is told about a contact: the OTHER object.</summary>
     public class Collision2D
     {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody { get; internal set; }
-        public Rigidbody2D otherRigidbody { get; internal set; }
-        public Transform transform { get { return gameObject ? gameObject.transform : null; } }
-        public Vector2 relativeVelocity { get; internal set; }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public Vector2 centroid { get; internal set; }
-        public float distance { get; internal set; }
-        public float fraction { get; internal set; }
-        public Transform transform { get { return collider ? collider.transform : null; } }
-        public Rigidbody2D rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
     }
 
@@ -183,18 +161,7 @@ namespace UnityEngine
                     }
                     if (!hit || t >= bestT) continue;
                     bestT = t;
-                    Vector2 centre = origin + dir * t;
-                    best = new RaycastHit2D { collider = c, centroid = centre, point = centre, distance = t, fraction = distance > 0 ? t / distance : 0 };
-                    if (c is CircleCollider2D cc)
-                    {
-                        Vector2 towards = cc.Centre() - centre;
-                        best.point = centre + (towards.sqrMagnitude > 0 ? towards.normalized * radius : Vector2.zero);
-                    }
-                    else
-                    {
-                        c.Bounds(out Vector2 min, out Vector2 max);
-                        best.point = new Vector2(Mathf.Clamp(centre.x, min.x, max.x), Mathf.Clamp(centre.y, min.y, max.y));
-                    }
+                    best = new RaycastHit2D { collider = c };
                 }
             }
             return best;
@@ -262,8 +229,8 @@ namespace UnityEngine
             }
             else
             {
-                Deliver(a, "OnCollision" + phase + "2D", For(cb, ca));
-                Deliver(b, "OnCollision" + phase + "2D", For(ca, cb));
+                Deliver(a, "OnCollision" + phase + "2D", new Collision2D { gameObject = b });
+                Deliver(b, "OnCollision" + phase + "2D", new Collision2D { gameObject = a });
             }
             return true;
         }
@@ -274,13 +241,6 @@ namespace UnityEngine
             Collider2D c = all.FirstOrDefault(x => x.enabled);
             if (c == null) Debug.LogWarning("Physics2D: " + go.name + (all.Length == 0 ? " has no Collider2D" : " has no enabled Collider2D"));
             return c;
-        }
-
-        static Collision2D For(Collider2D other, Collider2D self)
-        {
-            Rigidbody2D rb = other.attachedRigidbody, own = self.attachedRigidbody;
-            Vector2 v = (rb ? rb.velocity : Vector2.zero) - (own ? own.velocity : Vector2.zero);
-            return new Collision2D { gameObject = other.gameObject, collider = other, otherCollider = self, rigidbody = rb, otherRigidbody = own, relativeVelocity = v };
         }
 
         static void Deliver(GameObject go, string message, object arg)
