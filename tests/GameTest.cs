@@ -27,10 +27,17 @@ public abstract class GameTest : IDisposable
         host = new Host(platform, channel);
         host.Wait(1);
         // Android and StarkAd show MainView 2 s after the start.
-        for (int i = 0; i < 120 && !(GameObject.Find("Canvas/MainView") is GameObject main && main.activeInHierarchy); i++)
+        for (int i = 0; i < 120 && !Active("Canvas/MainView"); i++)
             host.Frame();
         host.Wait(0.5f);
         return host;
+    }
+
+    /// <summary>The object at that host path exists and is active in the hierarchy.</summary>
+    protected bool Active(string path)
+    {
+        GameObject go = host.Find(path);
+        return go != null && go.activeInHierarchy;
     }
 
     /// <summary>As a new process would: no objects, fresh Singleton instances, prefs read again.</summary>

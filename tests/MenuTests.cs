@@ -5,7 +5,6 @@ using Xunit;
 /// <summary>Jobs 1–5, 7, 8, 14, 15, 22 and 23 from the start, and the rules they rest on.</summary>
 public class MenuTests : GameTest
 {
-    bool Active(string path) { GameObject go = host.Find(path); return go != null && go.activeInHierarchy; }
     static AudioSource Music { get { return MonoSingleton<SoundMgr>.Ins.GetComponent<AudioSource>(); } }
     static AudioSource LastEffect
     {

@@ -19,7 +19,6 @@ public class PlatformTests : GameTest
 
     bool Logged(string text) { return Debug.lines.Skip(logStart).Any(l => l.Contains(text)); }
     int Count(string text) { return Debug.lines.Skip(logStart).Count(l => l.Contains(text)); }
-    bool Active(string path) { GameObject go = host.Find(path); return go != null && go.activeInHierarchy; }
 
     /// <summary>Runs frames until the condition holds (web answers come from another thread).</summary>
     void Until(Func<bool> done)

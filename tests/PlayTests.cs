@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>Jobs 6, 9–13 and 21 in a level, and the LinesDrawer rules they rest on.</summary>
 public class PlayTests : GameTest
 {
-    bool Active(string path) { GameObject go = host.Find(path); return go != null && go.activeInHierarchy; }
     LineRenderer Line { get { return host.Find("LinesDrawer/Line").GetComponent<LineRenderer>(); } }
     int Lines { get { return host.Find("GameRoot/Lv_1(Clone)/LinesDrawer").transform.childCount - 2; } }
 
