@@ -90,7 +90,14 @@ public class Host
 
     public void Contact(string a, string b) { Physics2D.Contact(Find(a), Find(b)); }
     public void Part(string a, string b) { Physics2D.Part(Find(a), Find(b)); }
-    public void Move(string path, Vector2 pos) { Find(path).transform.position = pos; }
+
+    /// <summary>Puts the object at that world position, at rest: the user plays the physics.</summary>
+    public void Move(string path, Vector2 pos)
+    {
+        GameObject go = Find(path);
+        go.transform.position = pos;
+        if (go.GetComponent<Rigidbody2D>() is Rigidbody2D rb) rb.velocity = Vector2.zero;
+    }
 
     public void Type(string path, string text)
     {
