@@ -114,7 +114,7 @@ public class Host
         quit = true;
     }
 
-    /// <summary>Every active object under Canvas and GameRoot, then the log lines since the last print.</summary>
+    /// <summary>Every active object under Canvas and GameRoot, the sounds playing, then the log lines since the last print.</summary>
     public string Screen()
     {
         var sb = new StringBuilder();
@@ -122,6 +122,12 @@ public class Host
         {
             GameObject go = GameObject.Find(root);
             if (go) Print(go.transform, 0, sb);
+        }
+        foreach (AudioSource src in Engine.AllLive().SelectMany(g => g.GetComponents<AudioSource>()).Where(a => a.isPlaying))
+        {
+            sb.Append("sound: ").Append(src.clip.name).Append(src.loop ? " loop" : "")
+                .Append(' ').Append(src.volume.ToString("0.##", CultureInfo.InvariantCulture))
+                .Append(src.mute ? " muted" : "").AppendLine(AudioListener.pause ? " paused" : "");
         }
         foreach (string line in Debug.lines.Skip(printedLog)) sb.Append("log: ").AppendLine(line);
         printedLog = Debug.lines.Count;
@@ -160,6 +166,13 @@ public class Host
         return new Vector2(v[0], v[1]);
     }
 
+    /// <summary>"no object NAME" for the first path that names no object, else null.</summary>
+    string Missing(params string[] paths)
+    {
+        string path = paths.FirstOrDefault(p => Find(p) == null);
+        return path == null ? null : "no object " + path + "\n";
+    }
+
     /// <summary>Runs one typed command; game commands then let 0.5 s of frames pass.</summary>
     public string Command(string line)
     {
@@ -170,9 +183,9 @@ public class Host
             case "tap": if (!Tap(w[1])) return "no active button " + w[1] + "\n"; break;
             case "draw": Draw(w.Skip(1).Where(x => x != "ui").Select(Point).ToList(), w.Contains("ui")); break;
             case "line": Draw(w.Skip(1).Select(Point).Select(p => ScreenOf(p.x, p.y)).ToList()); break;
-            case "contact": Contact(w[1], w[2]); break;
-            case "part": Part(w[1], w[2]); break;
-            case "move": Move(w[1], Point(w[2])); break;
+            case "contact": if (Missing(w[1], w[2]) is string c) return c; Contact(w[1], w[2]); break;
+            case "part": if (Missing(w[1], w[2]) is string p) return p; Part(w[1], w[2]); break;
+            case "move": if (Missing(w[1]) is string m) return m; Move(w[1], Point(w[2])); break;
             case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
             case "escape": Input.PressKey(KeyCode.Escape); Frame(); break;
             case "focus": Focus(w[1] != "off"); break;
@@ -195,6 +208,7 @@ public class Host
         {
             if (args[i] == "--platform") platform = Enum.Parse<AdsPlatform>(args[i + 1], true);
             if (args[i] == "--channel") channel = args[i + 1];
+            if (args[i] == "--attention") Scenes.attention = Enum.Parse<AttentionType>(args[i + 1], true);
             if (args[i] == "--prefs") { PlayerPrefs.path = args[i + 1]; PlayerPrefs.Reload(); }
             if (args[i] == "--reward-fails") AndroidJavaObject.rewardFails = args[i + 1] == "true";
         }
