@@ -21,7 +21,7 @@ public class LoadScene : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         var operation = Singleton<SceneMgr>.Ins.GetAsyncOperation();
         operation.allowSceneActivation = false; //不允许自动跳场景
-        while (!operation.isDone && progress < 1)
+        while (!operation.isDone)
         {
             VirtualProgress();
             if (operation.progress >= 0.9f && progress >= 1f)

@@ -58,9 +58,9 @@ public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T
 
     protected virtual void OnDestroy()
     {
-        // Any destroyed instance clears the shared reference, including a duplicate removed in
-        // Awake, so the next Ins access searches the scene again.
-        if (_ins)
+        // Only the claimed instance clears the shared reference, not a duplicate removed in Awake,
+        // so the next Ins access searches the scene again.
+        if (_ins == this)
         {
             _ins = null;
         }

@@ -52,4 +52,17 @@ public class LevelTests : GameTest
             host.Command(command);
         Assert.Equal(outcome, Outcome(host));
     }
+
+    [Fact]
+    public void Level14LostDuringTheBoysSlideStaysLost()
+    {
+        Start();
+        Enter(host, 1, 14);
+        host.Command("line -1,2 1,1");
+        host.Contact("PlayerBoy", "Trans");
+        host.Contact("Line", "Player");
+        host.Wait(3);
+        Assert.True(Active("Canvas/GameFailView"));
+        Assert.False(Active("Canvas/GameWinView"));
+    }
 }

@@ -25,6 +25,19 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void ReloadingInitSceneKeepsOneOfEachManager()
+    {
+        Start(AdsPlatform.Android);
+        for (int i = 0; i < 2; i++)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene("InitScene");
+            host.Frame();
+        }
+        Assert.Single(Object.FindObjectsOfType<Config>());
+        Assert.Single(Object.FindObjectsOfType<AdsMgr>());
+    }
+
+    [Fact]
     public void Mode1OpensLevelViewAndTheOtherModesStayClosed()
     {
         Start();

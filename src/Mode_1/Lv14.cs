@@ -32,6 +32,7 @@ namespace Mode_1
             target.position = new Vector3(1.5f, -0.29f, 0);
             target.eulerAngles = new Vector3(0, 0, -8);
             target.DOMoveX(1.4f, 0.5f).OnComplete(() => {
+                if (isGameEnd) return;
                 isGameEnd = true;
                 transform.Find("Player/Vic").gameObject.SetActive(true);
                 transform.Find("Player/Angry").gameObject.SetActive(false);
