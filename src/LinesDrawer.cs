@@ -207,7 +207,8 @@ public class LinesDrawer : MonoBehaviour
             }
             else
             {
-                // Otherwise a power screen is pushed, chosen by the ads platform.
+                // Otherwise no line starts and a power screen is pushed, chosen by the ads platform.
+                isStartDraw = false;
                 if(MonoSingleton<AdsMgr>.Ins.m_AdsPlatform == AdsPlatform.IOS)
                 {
                     Singleton<UIMgr>.Ins.PushStack(E_UIName.PowerView);

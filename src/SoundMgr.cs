@@ -11,7 +11,7 @@ using UnityEngine;
 public class SoundMgr : MonoSingleton<SoundMgr>
 {
     /// <summary>
-    /// Every source ever handed out by PlayEffect; StopEffect searches this list by clip name.
+    /// Every source ever handed out by PlayEffect, each listed once; StopEffect searches this list by clip name.
     /// </summary>
     private List<AudioSource> effectAudioSoures = new List<AudioSource>();
     private bool sound
@@ -72,7 +72,7 @@ public class SoundMgr : MonoSingleton<SoundMgr>
         audioSource.clip = clip;
         audioSource.volume = volume;
         audioSource.Play();
-        effectAudioSoures.Add(audioSource);
+        if (!effectAudioSoures.Contains(audioSource)) effectAudioSoures.Add(audioSource);
         // Polls once a second and deactivates the object when playback ends, so a looping effect
         // keeps its object alive until StopEffect.
         StartCoroutine(PushBack(audioSource));

@@ -49,9 +49,12 @@ public class StarkAdMgr : MonoBehaviour
                 jdRoot.Keys.Contains("data"))
             {
                 LitJson.JsonData jdData = jdRoot["data"];
-                Debug.LogError(jdData["switch"].ToString());
                 if (jdData != null && !string.IsNullOrEmpty(jdData.ToString()))
                 {
+                    if (jdData.Keys.Contains("switch"))
+                    {
+                        Debug.LogError(jdData["switch"].ToString());
+                    }
                     isInterstitiatalOpen = !int.Parse(jdData["show_limit"].ToString()).Equals(0);
                 }
             }

@@ -40,6 +40,9 @@ public class ToastView : BaseUI
     {
         var obj = Singleton<ObjectPool>.Ins.GetObject(key, transform).GetComponent<ToastItem>();
         obj.SetValue(msg);
+        obj.SetBlock(false);
+        obj.SetDelay(0.75f);
+        obj.SetPosY(100f);
         obj.transform.SetParent(transform);
         obj.transform.SetAsLastSibling();
         obj.Show();

@@ -145,11 +145,11 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return Register(new Sequence()); }
 
-        /// <summary>Pauses every running tween; returns how many were paused.</summary>
-        public static int PauseAll()
+        /// <summary>Pauses the running tweens of that target; returns how many were paused.</summary>
+        public static int Pause(object targetOrId)
         {
             int n = 0;
-            foreach (Tween t in active) if (!t.paused && !t.killed) { t.paused = true; n++; }
+            foreach (Tween t in active) if (!t.paused && !t.killed && Equals(t.target, targetOrId)) { t.paused = true; n++; }
             return n;
         }
 

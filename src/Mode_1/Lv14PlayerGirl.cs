@@ -9,12 +9,11 @@ namespace Mode_1
             if (collision.gameObject.name.Equals("Line"))
             {
                 LvBase lvBase = GetComponentInParent<LvBase>();
-                lvBase.OnPlayerDie();
-
                 if (lvBase.isGameEnd)
                 {
                     return;
                 }
+                lvBase.OnPlayerDie();
                 lvBase.isGameEnd = true;
                 EventMgr.Ins.ExecuteEvent(E_EventType.ON_FAIL);
             }

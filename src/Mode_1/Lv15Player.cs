@@ -8,7 +8,7 @@ namespace Mode_1
         {
             GameObject target = collision.gameObject;
 
-            if (target.name.Equals("Player"))
+            if (target.name.Equals("Player") && target.activeSelf && gameObject.activeSelf)
             {
                 if (target.transform.position.y <= this.gameObject.transform.position.y)
                 {

@@ -11,7 +11,7 @@ namespace Mode_1
         }
         public void OnState()
         {
-            DOTween.PauseAll();
+            DOTween.Pause(transform);
         }
 
 

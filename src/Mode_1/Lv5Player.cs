@@ -10,9 +10,8 @@ namespace Mode_1
             
             if (collision.gameObject.name.Equals("Line"))
             {
-                baseCtr.OnPlayerDie();
-                
                 if (baseCtr.isGameEnd) return;
+                baseCtr.OnPlayerDie();
                 baseCtr.isGameEnd = true;
                 Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
             }

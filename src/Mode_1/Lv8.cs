@@ -26,6 +26,7 @@ namespace Mode_1
                     isProtect = false;
                     isGameEnd = true;
                     Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_FAIL);
+                    return;
                 }
 
                 if (i == ducks.Count - 1)
