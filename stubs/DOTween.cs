@@ -153,6 +153,14 @@ namespace DG.Tweening
             return n;
         }
 
+        /// <summary>Kills the tweens of that target; returns how many were killed.</summary>
+        public static int Kill(object targetOrId)
+        {
+            int n = 0;
+            foreach (Tween t in active) if (!t.killed && Equals(t.target, targetOrId)) { t.killed = true; n++; }
+            return n;
+        }
+
         internal static T Register<T>(T t) where T : Tween
         {
             // A new world (first tween, or the engine was reset) gets a fresh driver and list.
@@ -209,6 +217,8 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static T Pause<T>(this T t) where T : Tween { t.paused = true; return t; }
+        /// <summary>The tween stops without its callback and is dropped at the next step.</summary>
+        public static void Kill(this Tween t) { t.killed = true; }
     }
 
     public static class ShortcutExtensions

@@ -13,6 +13,10 @@ namespace Mode_1
         {
             DOTween.Pause(transform);
         }
+        private void OnDestroy()
+        {
+            DOTween.Kill(transform);
+        }
 
 
     }

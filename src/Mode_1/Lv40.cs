@@ -19,6 +19,11 @@ namespace Mode_1
             sequence.SetLoops(-1);
         }
 
+        private void OnDestroy()
+        {
+            sequence.Kill();
+        }
+
 
         public override void OnDrawEndEvent()
         {
