@@ -7,8 +7,8 @@ namespace Mode_1
         private void OnCollisionEnter2D(Collision2D collision)
         {
             LvBase lvBase = GetComponentInParent<LvBase>();
-            GameObject gameObject = collision.gameObject;
-            if (gameObject.name.Equals("Line") || gameObject.name.Contains("Bullet"))
+            GameObject target = collision.gameObject;
+            if (target.name.Equals("Line") || target.name.Contains("Bullet"))
             {
                 if (lvBase.isGameEnd)
                     return;

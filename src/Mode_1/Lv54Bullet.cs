@@ -13,16 +13,16 @@ namespace Mode_1
         private void OnCollisionEnter2D(Collision2D collision)
         {
             LvBase lvBase = GetComponentInParent<LvBase>();
-            GameObject gameObject = collision.gameObject;
-            if (gameObject.name.Equals("Balloon"))
+            GameObject target = collision.gameObject;
+            if (target.name.Equals("Balloon"))
             {
-                gameObject.gameObject.SetActive(false);
+                target.SetActive(false);
                 if (lvBase.isGameEnd)
                     return;
                 lvBase.isGameEnd = true;
                 lvBase.OnFailEvent();
             }
-            else if (gameObject.name.Contains("Player"))
+            else if (target.name.Contains("Player"))
             {
                 if (lvBase.isGameEnd)
                     return;
