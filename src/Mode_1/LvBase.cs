@@ -25,12 +25,12 @@ namespace Mode_1
 
         private void Awake()
         {
-            float orlh = Camera.main.orthographicSize;
-            float rpOrlh = (float)Screen.width / Screen.height * 1f;
-            if (orlh * 2 * rpOrlh < 7.2)
+            float orthographicSize = Camera.main.orthographicSize;
+            float ratio = (float)Screen.width / Screen.height;
+            if (orthographicSize * 2 * ratio < 7.2)
             {
-                orlh = 7.2f / (2 * rpOrlh);
-                Camera.main.orthographicSize = orlh;
+                orthographicSize = 7.2f / (2 * ratio);
+                Camera.main.orthographicSize = orthographicSize;
             }
         }
 

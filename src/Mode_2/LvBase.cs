@@ -71,9 +71,9 @@ namespace Mode_2
 
             if (!isGameEnd)
             {
-                var num = (int)(checkTime - curTime);
+                var time = (int)(checkTime - curTime);
                 curTime += Time.deltaTime;
-                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_TIME_CHANGE, num);
+                Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_TIME_CHANGE, time);
                 if (curTime >= checkTime)
                 {
                     isGameEnd = true;
