@@ -31,12 +31,9 @@ public class PowerCtr : MonoSingleton<PowerCtr>
     {
         get
         {
-            string cache = "InfiniteTimeKey";
-            DateTime dateTime = DateTime.Now;
-            dateTime = dateTime.ToLocalTime();
             // Dates are stored with DateTime.ToString and read back with DateTime.Parse; a missing
             // key yields the current time, so a first launch credits no time.
-            return DateTime.Parse(PlayerPrefs.GetString(cache, dateTime.ToString()));
+            return DateTime.Parse(PlayerPrefs.GetString("InfiniteTimeKey", DateTime.Now.ToLocalTime().ToString()));
         }
         set { PlayerPrefs.SetString("InfiniteTimeKey", value.ToString()); }
     }
@@ -44,10 +41,7 @@ public class PowerCtr : MonoSingleton<PowerCtr>
     {
         get
         {
-            string cache = "ExitTimeKey";
-            DateTime dateTime = DateTime.Now;
-            dateTime = dateTime.ToLocalTime();
-            return DateTime.Parse(PlayerPrefs.GetString(cache, dateTime.ToString()));
+            return DateTime.Parse(PlayerPrefs.GetString("ExitTimeKey", DateTime.Now.ToLocalTime().ToString()));
         }
         set { PlayerPrefs.SetString("ExitTimeKey", value.ToString()); }
     }
@@ -138,7 +132,7 @@ public class PowerCtr : MonoSingleton<PowerCtr>
             TimeSpan timeSpan = GetTimeDuration(exitTime, DateTime.Now);
             // Whole minutes away become points: 185 seconds gives 3, so power 12 becomes 15, while
             // power 18 with 10 minutes away stops at 20.
-            int recoverPower = Mathf.FloorToInt((int)(timeSpan.TotalSeconds / 60));
+            int recoverPower = (int)(timeSpan.TotalSeconds / offlineTime);
             int curPower = Singleton<DataMgr>.Ins.power;
             Singleton<DataMgr>.Ins.power = Math.Min(20, curPower + recoverPower);
             Singleton<EventMgr>.Ins.ExecuteEvent(E_EventType.ON_POWER_CHANGE);
