@@ -18,7 +18,7 @@ public class GameMgr : MonoSingleton<GameMgr>
             if(!_root)
             {
                 _root = new GameObject("GameRoot").transform;
-                _root.transform.position = Vector3.zero;
+                _root.position = Vector3.zero;
             }
             return _root;
         }

@@ -77,14 +77,14 @@ public class GameView : BaseUIModule {
 
         int mLevel = MonoSingleton<GameMgr>.Ins.m_Level;
         int singleUnit = mLevel % 10;
-        int dozen = Mathf.FloorToInt(mLevel / 10);
+        int dozen = mLevel / 10;
         if (dozen == 0) {
             unit.overrideSprite = GetNumberSprite(singleUnit);
             unit.gameObject.SetActive(true);
             dozens.gameObject.SetActive(false);
         } else {
-            unit.GetComponent<Image>().overrideSprite = GetNumberSprite(dozen);
-            dozens.GetComponent<Image>().overrideSprite = GetNumberSprite(singleUnit);
+            unit.overrideSprite = GetNumberSprite(dozen);
+            dozens.overrideSprite = GetNumberSprite(singleUnit);
             unit.gameObject.SetActive(true);
             dozens.gameObject.SetActive(true);
         }

@@ -22,7 +22,7 @@ public class LevelItem : MonoBehaviour {
     private void InitView() {
         index = transform.Find("Index");
         int singleUnit = m_Index % 10;
-        int dozen = Mathf.FloorToInt(m_Index / 10);
+        int dozen = m_Index / 10;
         if(dozen == 0) {
             index.GetChild(0).GetComponent<Image>().overrideSprite = GetNumberSprite(singleUnit);
             index.GetChild(0).gameObject.SetActive(true);

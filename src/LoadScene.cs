@@ -37,8 +37,7 @@ public class LoadScene : MonoBehaviour
 
     private void VirtualProgress()
     {
-        var _value = Random.Range(0f, 0.1f);
-        progress = Mathf.Clamp(progress += _value, 0, 1f);
+        progress = Mathf.Clamp(progress + Random.Range(0f, 0.1f), 0, 1f);
 
         progText.text = string.Format("{0}{1}", (progress * 100).ToString("f2"), "%");
         progTran.GetComponent<Image>().fillAmount = progress;

@@ -55,16 +55,16 @@ public class ObjectPool : Singleton<ObjectPool>
         {
             if (cacheGameObjects.ContainsKey(key))
             {
-                var _go = cacheGameObjects[key];
+                var template = cacheGameObjects[key];
                 if (transform == null)
                 {
-                    go = GameObject.Instantiate(_go) as GameObject;
+                    go = GameObject.Instantiate(template);
                 }
                 else
                 {
                     // With a parent, worldPositionStays is false, so the clone keeps the
                     // template's local position, rotation and scale.
-                    go = GameObject.Instantiate(_go, transform, false) as GameObject;
+                    go = GameObject.Instantiate(template, transform, false);
                 }
                 cachePool[key].Add(go);
             }

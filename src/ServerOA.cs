@@ -37,7 +37,7 @@ public class ServerOA : MonoBehaviour
                         if (item != null && !string.IsNullOrEmpty(item.ToString()))
                         {
                             string isopen = item["realname_switch"].ToString();
-                            this.isAuthentication = isopen == "1" ? true : false;
+                            this.isAuthentication = isopen == "1";
                         }
                     }
                 }

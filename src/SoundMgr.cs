@@ -22,7 +22,7 @@ public class SoundMgr : MonoSingleton<SoundMgr>
     {
         GameObject audioPre = new GameObject("SoundItem");
         audioPre.transform.SetParent(transform);
-        audioPre.gameObject.SetActive(false);
+        audioPre.SetActive(false);
         Singleton<ObjectPool>.Ins.CreatPool("Sound", audioPre);
         // OnEnable has already subscribed SetAllState, so this call applies the stored sound
         // setting to the music source at startup.
@@ -103,7 +103,7 @@ public class SoundMgr : MonoSingleton<SoundMgr>
     /// </summary>
     public void SetAllState(params object[] args)
     {
-        AudioSource source = transform.gameObject.AddMissingComponent<AudioSource>();
+        AudioSource source = gameObject.AddMissingComponent<AudioSource>();
         // Only the music source is muted here; effects that are already playing carry on.
         source.mute = !sound;
     }
