@@ -111,10 +111,10 @@ public class LinesDrawer : MonoBehaviour
         }
         Vector3 unitWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Vector2 lastPos = currentLine.GetLastPoint();
-        Vector2 cahPos =  (Vector2)unitWorldPos - lastPos;
+        Vector2 dtPos = (Vector2)unitWorldPos - lastPos;
         // Sweeps a circle of radius lineWidth from the last point to the finger; any CantDrawOver
         // hit rejects the new point, so a line cannot cross such obstacles.
-        if (Physics2D.CircleCast(lastPos,lineWidth,cahPos.normalized,cahPos.magnitude, cantDrawOverLayer))
+        if (Physics2D.CircleCast(lastPos,lineWidth,dtPos.normalized,dtPos.magnitude, cantDrawOverLayer))
         {  
             isLastHit = true;
             hitDraw.gameObject.SetActive(true);

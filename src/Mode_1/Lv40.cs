@@ -14,8 +14,8 @@ namespace Mode_1
         {
             circle = transform.Find("Circle");
             sequence = DOTween.Sequence();
-            sequence.Append(circle.transform.DOScale(Vector3.one * 1.2f, 0.2f));
-            sequence.Append(circle.transform.DOScale(Vector3.one, 0.2f));
+            sequence.Append(circle.DOScale(Vector3.one * 1.2f, 0.2f));
+            sequence.Append(circle.DOScale(Vector3.one, 0.2f));
             sequence.SetLoops(-1);
         }
 

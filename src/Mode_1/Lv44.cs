@@ -13,7 +13,7 @@ namespace Mode_1
             transform.Find("Slingshot").gameObject.SetActive(false);
             transform.Find("SlingshotOver").gameObject.SetActive(true);
             transform.Find("Ball").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-            Vector2 worldDir = (Vector2)(Quaternion.AngleAxis(-20, Vector3.forward) * Vector2.up); // 转换的世界坐标系方向 
+            Vector2 worldDir = Quaternion.AngleAxis(-20, Vector3.forward) * Vector2.up; // 转换的世界坐标系方向 
             transform.Find("Ball").GetComponent<Rigidbody2D>().AddForce(worldDir.normalized * 400, ForceMode2D.Force);
         }
         public override void OnFailEvent()

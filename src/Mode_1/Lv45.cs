@@ -11,7 +11,7 @@ namespace Mode_1
         {
             base.OnDrawEndEvent();
             transform.Find("Moto").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-            Vector2 worldDir = (Vector2)(Quaternion.AngleAxis(0, Vector3.forward) * Vector2.right); // 转换的世界坐标系方向 
+            Vector2 worldDir = Quaternion.AngleAxis(0, Vector3.forward) * Vector2.right; // 转换的世界坐标系方向 
             transform.Find("Moto").GetComponent<Rigidbody2D>().AddForce(worldDir.normalized * 400, ForceMode2D.Force);
         }
         public override void OnFailEvent()

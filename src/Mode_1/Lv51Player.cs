@@ -50,7 +50,7 @@ namespace Mode_1
             transform.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
             transform.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             Vector3 worldDir = Quaternion.AngleAxis(30, Vector3.forward) * Vector2.up;
-            transform.GetComponent<Rigidbody2D>().AddForce((Vector2)worldDir.normalized * force, ForceMode2D.Force);
+            transform.GetComponent<Rigidbody2D>().AddForce(worldDir.normalized * force, ForceMode2D.Force);
         }
     }
 

@@ -12,7 +12,7 @@ namespace Mode_1
             base.OnDrawEndEvent();
             transform.Find("Stone").gameObject.SetActive(true);
             transform.Find("Stone").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-            transform.Find("Stone").GetComponent<Rigidbody2D>().AddForce((Vector2)(Quaternion.AngleAxis(30, Vector3.forward) * Vector2.right * 60), ForceMode2D.Force);
+            transform.Find("Stone").GetComponent<Rigidbody2D>().AddForce(Quaternion.AngleAxis(30, Vector3.forward) * Vector2.right * 60, ForceMode2D.Force);
         }
         public override void OnFailEvent()
         {
