@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1–5, 7, 8, 14, 15, 22 and 23 from the start, and the rules they rest on.</summary>
+/// <summary>The start, the menu screens, settings, power, level select, toasts, sound, config and stored data, and the rules they rest on.</summary>
 public class MenuTests : GameTest
 {
     static AudioSource Music { get { return MonoSingleton<SoundMgr>.Ins.GetComponent<AudioSource>(); } }

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
 
-/// <summary>Jobs 16–20 against the server stand-in on a loopback port, and the branches they rest on.</summary>
+/// <summary>The ads platforms and the real-name check against the server stand-in on a loopback port, and the branches they rest on.</summary>
 public class PlatformTests : GameTest
 {
     static readonly StubServer server = StubServer.Start(0);

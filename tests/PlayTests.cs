@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 6, 9–13 and 21 in a level, and the LinesDrawer rules they rest on.</summary>
+/// <summary>Play in a level: drawing, the power check, the win and fail views, GameView's buttons and screenshots, and the LinesDrawer rules they rest on.</summary>
 public class PlayTests : GameTest
 {
     LineRenderer Line { get { return host.Find("LinesDrawer/Line").GetComponent<LineRenderer>(); } }
